@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+public class Button_Quit : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		fadeEffect();
+	}
+	
+	void OnMouseDown() {
+		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		a.Invoke("beep", 0);
+		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
+		StartCoroutine("action");
+	}
+	
+	void fadeEffect() {
+		if(guiTexture.color.a <= 1) {
+			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, guiTexture.color.a + Time.deltaTime);
+		}
+	}
+
+	private IEnumerator action() {
+		yield return new WaitForSeconds(.3f);
+		Application.Quit();
+	}
+}

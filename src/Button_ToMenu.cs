@@ -1,0 +1,34 @@
+using UnityEngine;
+using System.Collections;
+
+public class Button_ToMenu : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		fadeEffect();
+	}
+	
+	void OnMouseDown() {
+		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		a.Invoke("beep", 0);
+		GameObject.Find("Text").GetComponent<Textarea>().currentLine = GameObject.Find("Text").GetComponent<Textarea>().currentLine-1;
+		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
+		StartCoroutine("action");
+	}
+	
+	void fadeEffect() {
+		if(guiTexture.color.a <= 0.5) {
+			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, guiTexture.color.a + Time.deltaTime);
+		}
+	}
+	
+	private IEnumerator action() {
+		yield return new WaitForSeconds(.3f);
+		GameObject.Find("Text").GetComponent<Textarea>().returnMenu();
+	}
+}

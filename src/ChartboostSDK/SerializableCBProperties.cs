@@ -1,0 +1,20 @@
+namespace ChartboostSDK
+{
+	// Level Types
+	public enum CBLevelType
+	{
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	}
+
+	// Behavior of the status bar
+	public enum CBStatusBarBehavior
+	{
+		Ignore 						= 0,
+		RespectButtons 				= 1,
+		Respect 					= 2
+	}
+}

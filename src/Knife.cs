@@ -1,0 +1,7 @@
+/*
+ * Knife adds nothing to Projectile, so it behaves exactly as its base class.
+ */
+using UnityEngine;
+
+public class Knife : Projectile {
+}
