@@ -8,26 +8,21 @@ public class BattleTests {
 	static Enemy FirstEnemy { get { return GameObject.FindGameObjectWithTag("Enemy").GetComponent<Enemy>(); } }
 	static CombatStateManager State { get { return World.Get<CombatStateManager>("CombatStateManager"); } }
 
-	static void Click(string name) {
-		Host.Click(name);
-		Host.Run(0.5f);
-	}
-
 	// a battle from the list, at the given difficulty
 	static void FromList(int battle, int difficulty) {
 		World.Start();
 		State.difficulties[battle - 1] = difficulty;
-		Click("Battles");
-		Click("Battle" + battle);
+		World.Click("Battles");
+		World.Click("Battle" + battle);
 	}
 
 	// the first battle, reached in the story at book 1, line 226
 	static void FromStory() {
 		World.Start();
-		Click("Chapters");
-		Click("Chapter1");
+		World.Click("Chapters");
+		World.Click("Chapter1");
 		for (int i = 0; i < 5; i++) Host.Key(KeyCode.Return);
-		Click("battle");
+		World.Click("battle");
 	}
 
 	static int Count(string tag) {
@@ -77,8 +72,8 @@ public class BattleTests {
 		World.Tap("Missile");
 		Host.Run(1.2f);
 		Assert.Equal(Player.main_missiles, Count("Knife"));
-		Click("Fighters");
-		Click("DefensiveFighters");
+		World.Click("Fighters");
+		World.Click("DefensiveFighters");
 		Assert.Equal(5, Count("AllyFighter"));
 		Assert.Equal(5, Count("AllyDFighter"));
 		float speed = Player.rigidbody2D.velocity.magnitude;
@@ -120,7 +115,7 @@ public class BattleTests {
 		Enemy enemy = FirstEnemy;
 		enemy.speed = 0;
 		enemy.transform.position = Player.transform.position + Player.transform.right * 3;
-		Click("Shoot");
+		World.Click("Shoot");
 		Host.Run(1f);
 		Assert.Equal(90 - Player.laser_dmg, enemy.shield);
 		Assert.Equal(0, Count("Laser"));
@@ -156,7 +151,7 @@ public class BattleTests {
 		FirstEnemy.handleDamage(1000);
 		Host.Run(2.5f);
 		Assert.Equal(0, Time.timeScale);
-		Click("Continue");
+		World.Click("Continue");
 		Assert.Equal("Chapter 1", Host.SceneName());
 		Assert.Equal(1500, PlayerPrefs.GetInt("credits"));
 		Assert.Equal(2, State.difficulties[0]);
@@ -169,7 +164,7 @@ public class BattleTests {
 	public void TheDifficultyStopsAtEight() {
 		FromList(1, 8);
 		Host.Key(KeyCode.V);
-		Click("Continue");
+		World.Click("Continue");
 		Assert.Equal(8, State.difficulties[0]);
 		Assert.Equal(5000, PlayerPrefs.GetInt("credits"));
 	}
@@ -180,12 +175,12 @@ public class BattleTests {
 		Player.hull = 0;
 		Host.Run(1.5f);
 		Assert.Null(GameObject.Find("Player"));
-		Click("Retry");
+		World.Click("Retry");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(60, Player.hull);
 		Player.hull = 0;
 		Host.Run(1.5f);
-		Click("Quit");
+		World.Click("Quit");
 		Assert.Equal("Chapter 1", Host.SceneName());
 		Assert.Equal(228, World.Get<Textarea>("Text").currentLine);
 	}
@@ -195,7 +190,7 @@ public class BattleTests {
 		FromList(2, 1);
 		Player.hull = 0;
 		Host.Run(1.5f);
-		Click("Quit");
+		World.Click("Quit");
 		Assert.NotNull(GameObject.Find("New"));
 		Assert.Equal(0, PlayerPrefs.GetInt("lineNumber"));
 	}

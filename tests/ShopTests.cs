@@ -10,32 +10,25 @@ public class ShopTests {
 	static void ShopFromStory() {
 		Host.Click("Chapters");
 		Host.Run(0.3f);
-		Host.Click("Chapter1");
-		Host.Run(0.5f);
+		World.Click("Chapter1");
 		for (int i = 0; i < 5; i++) Host.Key(KeyCode.Return);
-		Host.Click("upgrade");
-		Host.Run(0.5f);
+		World.Click("upgrade");
 	}
 
 	static void ShopFromList() {
-		Host.Click("Battles");
-		Host.Run(0.5f);
-		Host.Click("upgrade");
-		Host.Run(0.5f);
+		World.Click("Battles");
+		World.Click("upgrade");
 	}
 
 	static void BattleFromList(string battle) {
-		Host.Click("Battles");
-		Host.Run(0.5f);
-		Host.Click(battle);
-		Host.Run(0.5f);
+		World.Click("Battles");
+		World.Click(battle);
 	}
 
 	static void WinBattleFromList(string battle) {
 		BattleFromList(battle);
 		Host.Key(KeyCode.V);
-		Host.Click("Continue");
-		Host.Run(0.5f);
+		World.Click("Continue");
 	}
 
 	static int Count(string line) {
@@ -105,12 +98,10 @@ public class ShopTests {
 		BattleFromList("Battle1");
 		Assert.Equal(60, World.Text("PlayerHull").Length);
 		Host.Key(KeyCode.V);
-		Host.Click("Continue");
-		Host.Run(0.5f);
+		World.Click("Continue");
 		ShopFromList();
 		Host.Click("combat_hull");
-		Host.Click("Back");
-		Host.Run(0.5f);
+		World.Click("Back");
 
 		BattleFromList("Battle1");
 		Assert.Equal("Battle", Host.SceneName());
@@ -122,8 +113,7 @@ public class ShopTests {
 	public void BackReturnsToTheBattleMenuOrToTheMenuByFromMenu() {
 		World.Start();
 		ShopFromStory();
-		Host.Click("Back");
-		Host.Run(0.5f);
+		World.Click("Back");
 		Assert.Equal("Chapter 1", Host.SceneName());
 		Assert.NotNull(GameObject.Find("StoryBattleMenu"));
 		Assert.NotNull(GameObject.Find("battle"));
@@ -132,12 +122,10 @@ public class ShopTests {
 		Assert.Equal(226, PlayerPrefs.GetInt("lineNumber"));
 		Assert.Null(GameObject.Find("New"));
 
-		Host.Click("ToMenu");
-		Host.Run(0.5f);
+		World.Click("ToMenu");
 		ShopFromList();
 		Assert.Equal("Upgrade", Host.SceneName());
-		Host.Click("Back");
-		Host.Run(0.5f);
+		World.Click("Back");
 		Assert.Equal("Chapter 1", Host.SceneName());
 		Assert.NotNull(GameObject.Find("New"));
 		Assert.Null(GameObject.Find("StoryBattleMenu"));
@@ -154,8 +142,7 @@ public class ShopTests {
 		Assert.Equal(new[] { 1, 1, 1, 2, 3, 3, 3, 3, 3, 3, 3, 3, 3 }, state.difficulties);
 		Assert.Equal(13, state.ships.Length);
 		Assert.Equal("crf", state.ships[0]);
-		Host.Click("Battles");
-		Host.Run(0.5f);
+		World.Click("Battles");
 		Assert.Equal("Alamak  ( 2 )", World.Text("Battle4"));
 		Assert.Equal("Chara  ( 3 )", World.Text("Battle13"));
 	}
@@ -172,8 +159,7 @@ public class ShopTests {
 		Assert.Equal(3, first.difficulties[3]);
 		Assert.Equal("1;1;1;3;3;3;3;3;3;3;3;3;3", PlayerPrefs.GetString("combat_difficulties"));
 		Assert.Equal(string.Join(";", first.levels), PlayerPrefs.GetString("combat_levels"));
-		Host.Click("Battles");
-		Host.Run(0.5f);
+		World.Click("Battles");
 		Assert.Equal("Alamak  ( 3 )", World.Text("Battle4"));
 	}
 

@@ -5,14 +5,9 @@ public class StoryTests {
 
 	static Textarea Reader { get { return World.Get<Textarea>("Text"); } }
 
-	static void Click(string name) {
-		Host.Click(name);
-		Host.Run(0.5f);
-	}
-
 	static void OpenChapter(int chapter) {
-		Click("Chapters");
-		Click("Chapter" + chapter);
+		World.Click("Chapters");
+		World.Click("Chapter" + chapter);
 	}
 
 	[Fact]
@@ -27,12 +22,12 @@ public class StoryTests {
 	[Fact]
 	public void SequenceCyclesTheBooks() {
 		World.Start();
-		Click("New");
-		Click("ToMenu");
+		World.Click("New");
+		World.Click("ToMenu");
 		string[] numbers = { "II", "III", "I" };
 		string[] backgrounds = { "maintchara", "hall", "hall" };
 		for (int i = 0; i < 3; i++) {
-			Click("Sequence");
+			World.Click("Sequence");
 			Assert.Equal(numbers[i], World.Text("SeqNum"));
 			Assert.Equal(backgrounds[i], World.Get<SpriteRenderer>("background").sprite.name);
 			// Continue is lit only for the book being read
@@ -45,8 +40,8 @@ public class StoryTests {
 		World.Start();
 		PlayerPrefs.SetInt("lineNumber", 500);
 		PlayerPrefs.SetInt("battleScore", 3);
-		Click("Sequence");
-		Click("New");
+		World.Click("Sequence");
+		World.Click("New");
 		Assert.Equal(2, PlayerPrefs.GetInt("currentBook"));
 		Assert.Equal(0, PlayerPrefs.GetInt("battleScore"));
 		Assert.Equal(0, Reader.currentLine);
@@ -72,12 +67,12 @@ public class StoryTests {
 		World.Start();
 		OpenChapter(1);
 		Host.Key(KeyCode.Return);
-		Click("Backlog");
+		World.Click("Backlog");
 		Assert.Contains("Chapter 1", World.Text("BacklogText"));
 		Host.Key(KeyCode.Return);
 		Assert.False(Reader.canRead);
 		Assert.Equal(222, Reader.currentLine);
-		Click("Backlog");
+		World.Click("Backlog");
 		Assert.Null(GameObject.Find("BacklogText"));
 		Host.Key(KeyCode.Return);
 		Assert.Equal(223, Reader.currentLine);
@@ -88,12 +83,12 @@ public class StoryTests {
 		World.Start();
 		OpenChapter(2);
 		Host.Key(KeyCode.Return);
-		Click("ToMenu");
+		World.Click("ToMenu");
 		Assert.Equal(2015, PlayerPrefs.GetInt("lineNumber"));
 		Assert.NotNull(GameObject.Find("New"));
 		Assert.Null(GameObject.Find("Backlog"));
 		Assert.False(Reader.canRead);
-		Click("Continue");
+		World.Click("Continue");
 		Assert.Equal(2015, Reader.currentLine);
 		Assert.True(Reader.canRead);
 	}
@@ -102,9 +97,9 @@ public class StoryTests {
 	public void ContinueDoesNothingWhenAnotherBookIsSelected() {
 		World.Start();
 		OpenChapter(2);
-		Click("ToMenu");
-		Click("Sequence");
-		Click("Continue");
+		World.Click("ToMenu");
+		World.Click("Sequence");
+		World.Click("Continue");
 		Assert.NotNull(GameObject.Find("New"));
 		Assert.False(Reader.canRead);
 	}
@@ -112,10 +107,10 @@ public class StoryTests {
 	[Fact]
 	public void AChapterButtonReadsTheSelectedBookFromThatChapter() {
 		World.Start();
-		Click("Sequence");
-		Click("Chapters");
+		World.Click("Sequence");
+		World.Click("Chapters");
 		Assert.Null(GameObject.Find("SeqNum"));
-		Click("Chapter3");
+		World.Click("Chapter3");
 		Assert.Equal(2, PlayerPrefs.GetInt("currentBook"));
 		Assert.Equal(1576, Reader.currentLine);
 		Assert.Equal("Chapter 3", World.Text("Text"));
@@ -124,8 +119,8 @@ public class StoryTests {
 	[Fact]
 	public void TheEndOfABookReturnsToTheMenu() {
 		World.Start();
-		Click("Sequence");
-		Click("Sequence");
+		World.Click("Sequence");
+		World.Click("Sequence");
 		OpenChapter(7);
 		for (int i = 0; i < 1200 && Reader.canRead; i++) Host.Key(KeyCode.Return);
 		Assert.NotNull(GameObject.Find("New"));
@@ -143,7 +138,7 @@ public class StoryTests {
 		Assert.Null(GameObject.Find("skip"));
 		Host.Key(KeyCode.Return);
 		Assert.Equal(2019, Reader.currentLine);
-		Click("battle");
+		World.Click("battle");
 		Assert.Equal("Battle", Host.SceneName());
 		Assert.Equal(1, PlayerPrefs.GetInt("CombatDialogue"));
 	}
@@ -153,7 +148,7 @@ public class StoryTests {
 		World.Start();
 		OpenChapter(1);
 		for (int i = 0; i < 5; i++) Host.Key(KeyCode.Return);
-		Click("upgrade");
+		World.Click("upgrade");
 		Assert.Equal("Upgrade", Host.SceneName());
 		Assert.Equal(0, PlayerPrefs.GetInt("from_menu"));
 	}
@@ -164,7 +159,7 @@ public class StoryTests {
 		World.Get<CombatStateManager>("CombatStateManager").difficulties[0] = 2;
 		OpenChapter(1);
 		for (int i = 0; i < 5; i++) Host.Key(KeyCode.Return);
-		Click("skip");
+		World.Click("skip");
 		Assert.Null(GameObject.Find("battle"));
 		Assert.True(Reader.canRead);
 		Assert.Equal(227, Reader.currentLine);
@@ -174,10 +169,10 @@ public class StoryTests {
 	public void TheBattleListShowsDifficultiesAndStartsABattle() {
 		World.Start();
 		World.Get<CombatStateManager>("CombatStateManager").difficulties[12] = 8;
-		Click("Battles");
+		World.Click("Battles");
 		Assert.Equal("Alamak  ( 2 )", World.Text("Battle4"));
 		Assert.Equal("Chara  ( complete )", World.Text("Battle13"));
-		Click("Battle4");
+		World.Click("Battle4");
 		Assert.Equal("Battle", Host.SceneName());
 		Assert.Equal(3, World.Get<CombatStateManager>("CombatStateManager").currentLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("from_menu"));
@@ -186,8 +181,8 @@ public class StoryTests {
 	[Fact]
 	public void TheBattleListsUpgradeOpensTheShop() {
 		World.Start();
-		Click("Battles");
-		Click("upgrade");
+		World.Click("Battles");
+		World.Click("upgrade");
 		Assert.Equal("Upgrade", Host.SceneName());
 		Assert.Equal(1, PlayerPrefs.GetInt("from_menu"));
 	}
@@ -207,7 +202,7 @@ public class StoryTests {
 	[Fact]
 	public void QuitEndsTheProgram() {
 		World.Start();
-		Click("Quit");
+		World.Click("Quit");
 		Assert.True(Host.quit);
 	}
 }

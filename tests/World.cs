@@ -31,6 +31,12 @@ public static class World {
 		return GameObject.Find(name).guiText.text;
 	}
 
+	// A click, and the half second that the buttons wait before they act.
+	public static void Click(string name) {
+		Host.Click(name);
+		Host.Run(0.5f);
+	}
+
 	// A tap in the middle of the button's texture.
 	public static void Tap(string name) {
 		GUITexture texture = Get<GUITexture>(name);
