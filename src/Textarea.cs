@@ -85,7 +85,7 @@ public class Textarea : MonoBehaviour {
 	public void DisplayBacklog() {
 		canRead = false;
 		string earlier = "";
-		for(int i = Mathf.FloorToInt(Mathf.Clamp(currentLine - 10, 0, currentLine)); i < currentLine; i++) {
+		for(int i = currentLine > 10 ? currentLine - 10 : 0; i < currentLine; i++) {
 			earlier += lines[i] + "\n";
 		}
 		guiText.text = "";

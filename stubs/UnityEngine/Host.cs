@@ -153,12 +153,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours()) if (Alive(b)) Call(b, "OnGUI", null);
 			inGUI = false;
 
-			foreach (KeyValuePair<Object, float> d in doomed.ToList()) {
-				if (d.Value > Time.time) continue;
-				doomed.Remove(d);
-				if (d.Key is GameObject) DestroyNow((GameObject)d.Key);
-				else if (d.Key) { d.Key.destroyed = true; ((Component)d.Key).gameObject.components.Remove((Component)d.Key); }
-			}
+			DestroyDue();
 			if (nextLevel >= 0) LoadNow();
 
 			click = null;
@@ -198,8 +193,16 @@ namespace UnityEngine
 			try { scenes[level].Value(); }
 			finally { loading = false; }
 			Enable(objects.Skip(first).Where(g => g.inScene && g.activeInHierarchy));
-			foreach (KeyValuePair<Object, float> d in doomed.ToList())
-				if (d.Value <= Time.time && d.Key is GameObject) { doomed.Remove(d); DestroyNow((GameObject)d.Key); }
+			DestroyDue();
+		}
+
+		static void DestroyDue() {
+			foreach (KeyValuePair<Object, float> d in doomed.ToList()) {
+				if (d.Value > Time.time) continue;
+				doomed.Remove(d);
+				if (d.Key is GameObject) DestroyNow((GameObject)d.Key);
+				else if (d.Key) { d.Key.destroyed = true; ((Component)d.Key).gameObject.components.Remove((Component)d.Key); }
+			}
 		}
 
 		internal static IEnumerable<GameObject> SceneObjects() {
