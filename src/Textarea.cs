@@ -19,8 +19,8 @@ public class Textarea : MonoBehaviour {
 			PlayerPrefs.SetInt("from_upgrade", 0);
 			Read(PlayerPrefs.GetInt("lineNumber"));
 		}
-		// back from a story battle
-		else if(PlayerPrefs.GetInt("continue") == 1 && PlayerPrefs.GetInt("from_menu") != 1) {
+		// back from a story battle, while a book is being read
+		else if(PlayerPrefs.GetInt("continue") == 1 && PlayerPrefs.GetInt("from_menu") != 1 && PlayerPrefs.GetInt("currentBook") != 0) {
 			PlayerPrefs.SetInt("continue", 0);
 			Read(PlayerPrefs.GetInt("lineNumber") + 1);
 		}

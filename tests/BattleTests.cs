@@ -206,5 +206,8 @@ public class BattleTests {
 		Host.Key(KeyCode.V);
 		Assert.NotNull(GameObject.Find("Continue"));
 		Assert.Equal(0, Time.timeScale);
+		World.Click("Continue");
+		Assert.NotNull(GameObject.Find("New"));
+		Assert.DoesNotContain("error:", World.Output.ToString());
 	}
 }
