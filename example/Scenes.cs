@@ -129,6 +129,8 @@ public static class Scenes {
 
 		GameObject player = Make("Player");
 		player.tag = "Player";
+		// heading left, for the right side; BattleManager turns it on the left
+		player.transform.rotation = Quaternion.Euler(0, 0, 180);
 		player.AddComponent<SpriteRenderer>();
 		Body(player, ShipDrag, PlayerRadius);
 		foreach (string effect in new[] { "Booster", "Ignite", "Armor" }) {

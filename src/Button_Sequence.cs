@@ -71,7 +71,7 @@ public class Button_Sequence : MonoBehaviour {
 	
 	void fadeEffect() {
 		if(guiTexture.color.a <= 1) {
-			guiText.color = new Color(guiText.color.r, guiText.color.g, guiText.color.b, guiText.color.a + Time.deltaTime);
+			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, guiTexture.color.a + Time.deltaTime);
 		}
 
 		if(bgAlpha <= 1) {

@@ -8,7 +8,7 @@ public class GUICredits : MonoBehaviour {
 	  Providing a visual cue that the player is spending their credits.
 	 */
 	public IEnumerator UpdateCredits(int creds) {
-		for(int i = 0; i < creds; i+=1) {
+		for(int i = 0; i <= creds; i+=1) {
 			yield return new WaitForSeconds(0.1f);
 			guiText.text = i.ToString("n0") + "c";
 		}

@@ -24,8 +24,8 @@ public class GUITextureScale : MonoBehaviour {
 		//Calculate the percentage of the screen to cover
 		if (imageAspect <= screenAspect)
 		{
-			pixelHeight = (screenX * imageAspect / widthSize);
-			pixelWidth = (screenY * imageAspect / heightSize);
+			pixelHeight = screenY / heightSize;
+			pixelWidth = pixelHeight * imageAspect;
 			
 		} 
 		else

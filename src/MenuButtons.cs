@@ -18,7 +18,7 @@ public class MenuButtons : MonoBehaviour {
 		part2 = new int[] { 167, 1032, 1576, 2257, 2786, 3404, 3950, 4482, 5039 };
 		part3 = new int[] { 81, 1074, 1698, 2397, 3081, 3864, 4335, 5426 };
 
-		PlayerPrefs.SetInt("book", 1);
+		if(!PlayerPrefs.HasKey("book")) PlayerPrefs.SetInt("book", 1);
 		
 		if(PlayerPrefs.GetInt("book")==1) {
 			chapters = part1;

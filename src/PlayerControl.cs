@@ -159,7 +159,7 @@ public class PlayerControl : Ship {
 		cameraShake();
         GameOverSequence();
 
-		if(rotateTime >= 0){
+		if(rotateTime > 0){
 			RotateToPoint(rotateTarget, rotateSpeed);
 		} 
 
@@ -274,6 +274,7 @@ public class PlayerControl : Ship {
 		if(rechargeInterval <= 0){
 			if(shield < max_shield){
 				shield += Mathf.FloorToInt(max_shield * 0.02f);
+				if(shield > max_shield) shield = max_shield;
 				updateGUI();
 			}
 			rechargeInterval = temp_rechargeInterval;
@@ -317,7 +318,7 @@ public class PlayerControl : Ship {
 		if (shake > 0) {
 			camSize.orthographicSize = 5;
 			float offsetX = Random.Range (-1f, 1f) * shakeAmount;
-			Vector3 newCameraPosition = new Vector3 (cams.transform.position.x + offsetX * shakeAmount, cams.transform.position.y + offsetX * shakeAmount, -10f);
+			Vector3 newCameraPosition = new Vector3 (cams.transform.position.x + offsetX, cams.transform.position.y + offsetX, -10f);
 			cams.transform.position = newCameraPosition;
 			shake -= Time.deltaTime * decreaseFactor;
 				} else if (shake <= 0 && stopShake) {

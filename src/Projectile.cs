@@ -34,10 +34,6 @@ public class Projectile : Movable {
 			other = col.gameObject.GetComponent<Ship>();
 		}
 		
-		if(col.gameObject.tag == "Player"){
-			col.gameObject.GetComponent<PlayerControl>().updateGUI();
-		}
-		
 		if(gameObject.tag == "Laser"){
 			if (shotBy == "Player" && col.gameObject.tag == "Enemy"){
 				other.handleDamage(damage);
@@ -92,5 +88,8 @@ public class Projectile : Movable {
 			}
 		}
 		
+		if(col.gameObject.tag == "Player"){
+			col.gameObject.GetComponent<PlayerControl>().updateGUI();
+		}
 	}
 }

@@ -119,6 +119,12 @@ public class BattleTests {
 		Host.Run(1f);
 		Assert.Equal(90 - Player.laser_dmg, enemy.shield);
 		Assert.Equal(0, Count("Laser"));
+		// an enemy shot on the player shows at once in the shield's bar
+		Projectile shot = ((Rigidbody2D)Object.Instantiate(Player.laser, Player.transform.position, Quaternion.identity)).GetComponent<Projectile>();
+		shot.shotBy = "Enemy";
+		shot.damage = 10;
+		Host.Run(0.05f);
+		Assert.Equal(new string('l', 80), World.Text("PlayerShield"));
 	}
 
 	[Fact]

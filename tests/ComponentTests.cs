@@ -138,8 +138,8 @@ public class ComponentTests {
 		Host.Run(1f);
 		Assert.Equal("11", count.text);
 		Assert.InRange(fading.color.a, 1f, 1.04f);
-		// the count runs from 0 to one less than the credits
-		Assert.Equal("2c", credits.guiText.text);
+		// the count runs from 0 up to the credits
+		Assert.Equal("3c", credits.guiText.text);
 		fading.gameObject.SetActive(false);
 		fading.gameObject.SetActive(true);
 		Assert.Equal(0f, fading.color.a);
@@ -147,7 +147,7 @@ public class ComponentTests {
 
 	[Theory]
 	// a 16:9 texture on the 16:9 screen takes the first branch
-	[InlineData(16, 9, 320f, 1137.78f)]
+	[InlineData(16, 9, 320f, 180f)]
 	[InlineData(400, 100, 640f, 160f)]
 	public void GUITextureScaleSizesTheInsetFromTheAspects(int width, int height, float insetWidth, float insetHeight) {
 		GUITexture texture = null;

@@ -33,6 +33,9 @@ public class StoryTests {
 			// Continue is lit only for the book being read
 			Assert.Equal(i == 2 ? 0.5f : 0f, World.Get<GUITexture>("Continue").color.r);
 		}
+		// the button fades back in after each click
+		Host.Run(1f);
+		Assert.InRange(World.Get<GUITexture>("Sequence").color.a, 1f, 1.1f);
 	}
 
 	[Fact]

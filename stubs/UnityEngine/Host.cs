@@ -62,7 +62,7 @@ namespace UnityEngine
 			doomed.Clear();
 			touching.Clear();
 			PlayerPrefs.DeleteAll();
-			Time.time = 0;
+			Time.time = fixedTime = 0;
 			Time.timeScale = 1;
 			level = nextLevel = -1;
 			quit = false;
