@@ -133,6 +133,6 @@ public class BattleManager : MonoBehaviour {
 		e.f_missile_dmg = p.fighter_missile_dmg;
 		e.f_missiles = Mathf.CeilToInt(p.main_missiles / (diffCalc * 2));
 		e.missiles = p.main_missiles;
-		e.maxFightersAllowed = Mathf.FloorToInt(p.main_offensive_fighters_total + p.main_defensive_fighters_total) + 3;		
+		e.maxFightersAllowed = p.main_offensive_fighters_total + p.main_defensive_fighters_total + 3;		
 	}
 }

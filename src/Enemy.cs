@@ -56,7 +56,7 @@ public class Enemy : Ship {
         igniteEffect = transform.Find("EnemyIgnite").GetComponent<SpriteRenderer>();
         igniteAnim = transform.Find("EnemyIgnite").GetComponent<Animator>();
         igniteAnim.speed = 3f;
-        igniteColor = igniteEffect.GetComponent<SpriteRenderer>().color;
+        igniteColor = igniteEffect.color;
         // The glow starts fully transparent and is shown only when a shot is charging.
         igniteEffect.color = new Color(igniteColor.r, igniteColor.g, igniteColor.b, 0f);
         temp_moveTimer = moveTimer;

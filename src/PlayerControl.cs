@@ -105,7 +105,7 @@ public class PlayerControl : Ship {
 		max_hull = hull;
 		max_shield = shield;
 
-		main_shieldTime = main_repair * 1;
+		main_shieldTime = main_repair;
 
 		//Once the player has loaded into battle, ability cooldowns are initialized to 0
 		//(Immediately ready to use on load in)
@@ -122,19 +122,19 @@ public class PlayerControl : Ship {
 		shieldGUI = GameObject.Find("PlayerShield").GetComponent<PlayerHPGUI>();
 
 		boosterEffect = transform.Find("Booster").GetComponent<SpriteRenderer>();
-		boosterColor = boosterEffect.GetComponent<SpriteRenderer>().color;
+		boosterColor = boosterEffect.color;
 		boosterEffect.color = new Color(boosterColor.r, boosterColor.g, boosterColor.b, 0);
 
 		igniteEffect = transform.Find ("Ignite").GetComponent<SpriteRenderer>();
 		igniteAnim = transform.Find("Ignite").GetComponent<Animator>();
 		igniteAnim.speed = 3.0f;
-		igniteColor = igniteEffect.GetComponent<SpriteRenderer>().color;
+		igniteColor = igniteEffect.color;
 		igniteEffect.color = new Color(igniteColor.r, igniteColor.g, igniteColor.b, 0);
 
         armorEffect = transform.Find("Armor").GetComponent<SpriteRenderer>();
         armorAnim = transform.Find("Armor").GetComponent<Animator>();
         armorAnim.speed = 2.0f;
-        armorColor = armorEffect.GetComponent<SpriteRenderer>().color;
+        armorColor = armorEffect.color;
         armorEffect.color = new Color(armorColor.r, armorColor.g, armorColor.b, 0);
 
 		gameOver.SetActive(false);
@@ -343,7 +343,7 @@ public class PlayerControl : Ship {
 		armorAnim.speed = 2;
 		armorAnim.Play("shield",-1,0);
 		interval_repair = temp_interval_repair;
-		main_shieldTime = main_repair * 1;
+		main_shieldTime = main_repair;
 		invincible = true;
 	}
 
@@ -470,14 +470,14 @@ public class PlayerControl : Ship {
 		main_offensive_fighters_total = PlayerPrefs.GetInt ("combat_fighters");
 
 		//Retrieving Player Damage Stats
-		missile_dmg = Mathf.CeilToInt(PlayerPrefs.GetInt ("combat_missile_dmg") * 2);
+		missile_dmg = PlayerPrefs.GetInt ("combat_missile_dmg") * 2;
 
 
 		//Retrieving Player Speed Stats
 		speed = PlayerPrefs.GetInt ("combat_speed") * 2/5f;
 		
 		//Retrieving Player Repair Stats
-		main_repair = Mathf.CeilToInt (PlayerPrefs.GetInt ("combat_repair")*1);
+		main_repair = PlayerPrefs.GetInt ("combat_repair");
 
 		//Retrieving Player Defense Stats (Hull and Shield)
 		laser_dmg = PlayerPrefs.GetInt ("combat_laser_dmg")*10;

@@ -21,7 +21,7 @@ public class Ship : Movable {
 			as Rigidbody2D;
 		Projectile bullet = laserInstance.GetComponent<Projectile>();
 			bullet.damage = laser_dmg;
-			bullet.shotBy = gameObject.tag.ToString();
+			bullet.shotBy = gameObject.tag;
 		laserInstance.transform.rotation = transform.rotation;
 	}
 	
@@ -45,7 +45,7 @@ public class Ship : Movable {
 				as Rigidbody2D;
 			Projectile bullet = missileInstance.GetComponent<Projectile>();
 				bullet.damage = missile_dmg;
-				bullet.shotBy = gameObject.tag.ToString();
+				bullet.shotBy = gameObject.tag;
 				missileInstance.GetComponent<Missile>().target = target;
 			missileInstance.transform.rotation = transform.rotation;
 		}
