@@ -116,10 +116,7 @@ public class Buttonable : MonoBehaviour {
 	}
 	
 	public void UpdateStats() {
-		int ap = 0;
-		string ut = upgradeType;
-		ap = PlayerPrefs.GetInt(ut);
-		StartCoroutine(UpdateStatBar(ap));
+		StartCoroutine(UpdateStatBar(PlayerPrefs.GetInt(upgradeType)));
 	}
 	
 	private IEnumerator UpdateCredits(int creds) {

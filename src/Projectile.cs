@@ -30,9 +30,6 @@ public class Projectile : Movable {
 	void OnTriggerEnter2D (Collider2D col) {
 		
 		Ship other = col.gameObject.GetComponent<Ship>();
-		if (col.gameObject.GetComponent<Ship>()){
-			other = col.gameObject.GetComponent<Ship>();
-		}
 		
 		if(gameObject.tag == "Laser"){
 			if (shotBy == "Player" && col.gameObject.tag == "Enemy"){
@@ -82,8 +79,7 @@ public class Projectile : Movable {
 			}
 			
 			if (col.gameObject.tag == "Asteroid" || col.gameObject.tag == "AsteroidSm"){
-				Rigidbody2D roidBod = col.gameObject.rigidbody2D;
-				roidBod.gameObject.GetComponent<Asteroid>().health -= 1;
+				col.gameObject.GetComponent<Asteroid>().health -= 1;
 				doDamage();
 			}
 		}

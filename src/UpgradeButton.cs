@@ -4,13 +4,11 @@ public class UpgradeButton : Buttonable {
 	
 	public override void performPurchase() {
 		// update the ap to subtract from the player's purchases based on pref settings
-		int ap = 0;
-		string ut = upgradeType;
-		int limit = FindLimit(ut);
-		ap = PlayerPrefs.GetInt(ut);
+		int limit = FindLimit(upgradeType);
+		int ap = PlayerPrefs.GetInt(upgradeType);
 		
 		if (ap < limit) {
-			PlayerPrefs.SetInt(ut, ap + 1);
+			PlayerPrefs.SetInt(upgradeType, ap + 1);
 			UpgradeSoundHelper.Instance.Purchase();
 			
 			availableCredits = PlayerPrefs.GetInt("credits");
