@@ -8,7 +8,7 @@ public class AsteroidSpawn : MonoBehaviour {
 
     public Rigidbody2D asteroid;
     public Rigidbody2D asteroidInstance;
-    private Vector3 bulletPosition;
+    private Vector3 spawnPosition;
 
 	// Use this for initialization
 	void Start () {
@@ -22,7 +22,7 @@ public class AsteroidSpawn : MonoBehaviour {
 	}
 
     void Initiate() {
-        bulletPosition = new Vector3(-10,Random.Range(-4.5f,4f));
-        asteroidInstance = Instantiate(asteroid, bulletPosition, Quaternion.identity) as Rigidbody2D;
+        spawnPosition = new Vector3(-10,Random.Range(-4.5f,4f));
+        asteroidInstance = Instantiate(asteroid, spawnPosition, Quaternion.identity) as Rigidbody2D;
     }
 }

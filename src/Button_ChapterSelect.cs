@@ -45,8 +45,8 @@ public class Button_ChapterSelect : MonoBehaviour {
 	}
 	
 	void OnMouseDown() {
-		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
-		a.Invoke("beep", 0);
+		MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		sfx.Invoke("beep", 0);
 		StartCoroutine(action());
 	}
 	

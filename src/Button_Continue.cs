@@ -17,8 +17,8 @@ public class Button_Continue : MonoBehaviour {
 		
 		// if the current game's book number is the same as the currently loaded one
 		if(PlayerPrefs.GetInt("book") == PlayerPrefs.GetInt("currentBook")){
-			MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
-			a.Invoke("beep", 0);
+			MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+			sfx.Invoke("beep", 0);
 			guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
 			StartCoroutine("action");	
 		}

@@ -15,8 +15,8 @@ public class Button_New : MonoBehaviour {
 	
 	void OnMouseDown() {
 		
-		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
-		a.Invoke("beep", 0);
+		MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		sfx.Invoke("beep", 0);
 		
 		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
 		PlayerPrefs.SetInt("RedScreen", 0);

@@ -26,8 +26,8 @@ public class Button_Sequence : MonoBehaviour {
 	
 	void OnMouseDown() {
 		
-		SoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<SoundEffectsHelper>();
-		a.Invoke("beep", 0);
+		SoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<SoundEffectsHelper>();
+		sfx.Invoke("beep", 0);
 		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
 
 		// cycle books

@@ -14,8 +14,8 @@ public class Button_ToMenu : MonoBehaviour {
 	}
 	
 	void OnMouseDown() {
-		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
-		a.Invoke("beep", 0);
+		MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		sfx.Invoke("beep", 0);
 		GameObject.Find("Text").GetComponent<Textarea>().currentLine = GameObject.Find("Text").GetComponent<Textarea>().currentLine-1;
 		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
 		StartCoroutine("action");

@@ -180,7 +180,7 @@ public class Buttonable : MonoBehaviour {
 			return 5;
 	}
 	
-	public void CheckMax(int ap, int limit) {
+	public void CheckMax(int level, int limit) {
 		int totalLength = 18;
 		
 		int leftover = totalLength - originalGUIText.Length;
@@ -189,7 +189,7 @@ public class Buttonable : MonoBehaviour {
 		{
 			whitespace += " ";
 		}
-		if (ap >= limit - 1)
+		if (level >= limit - 1)
 		{
 			// add the MAX text to the end of the label
 			// justify right for upgrade

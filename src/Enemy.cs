@@ -81,9 +81,9 @@ public class Enemy : Ship {
     /// 5) pass "Player" twice; rolls of 1 or 2 pass "Enemy" as the last argument.
     /// </summary>
     void EnemyDeployFighters() {
-        GameObject[] Fighter = GameObject.FindGameObjectsWithTag("EnemyFighter");
+        GameObject[] fighters = GameObject.FindGameObjectsWithTag("EnemyFighter");
 
-        if (Fighter.Length < maxFightersAllowed) {
+        if (fighters.Length < maxFightersAllowed) {
             int rand = Random.Range(-2, 3);
             if (rand <= 0) {
                 DeployFighters(5, f_shield, f_hull, f_speed, f_missile_dmg, f_laser_dmg, "Player", "Player");

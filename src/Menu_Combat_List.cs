@@ -19,8 +19,8 @@ public class Menu_Combat_List : MonoBehaviour {
 	}
 	
 	void OnMouseDown() {
-		MainSoundEffectsHelper a = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
-		a.Invoke("beep", 0);
+		MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
+		sfx.Invoke("beep", 0);
 		
 		GUITexture[] children = BattleList.GetComponentsInChildren<GUITexture>();
 		foreach (GUITexture child in children) {

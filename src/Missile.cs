@@ -18,23 +18,23 @@ public class Missile : Projectile {
 			}
 		}
 		else{
-			float pm = GameObject.Find("Player").rigidbody2D.velocity.magnitude;
+			float playerSpeed = GameObject.Find("Player").rigidbody2D.velocity.magnitude;
 			float rangeX = Random.Range(-2f,2f);
 			float rangeY = Random.Range(-2f,2f);
 			float rangeSpeed = Random.Range(-1f,1f);
 
 			speed = speed + rangeSpeed;
 
-			if(pm >= 0 && pm<2.2){
+			if(playerSpeed >= 0 && playerSpeed<2.2){
 				playerShip = GameObject.Find("EnemyMissileTarget1");
 			}
-			else if(pm >= 2.2 && pm <2.8){
+			else if(playerSpeed >= 2.2 && playerSpeed <2.8){
 				playerShip = GameObject.Find("EnemyMissileTarget2");
 			}
-			else if(pm >= 2.8 && pm < 3.4){
+			else if(playerSpeed >= 2.8 && playerSpeed < 3.4){
 				playerShip = GameObject.Find("EnemyMissileTarget3");
 			}
-			else if(pm >= 3.4){
+			else if(playerSpeed >= 3.4){
 				playerShip = GameObject.Find("EnemyMissileTarget4");
 			}
 

@@ -54,9 +54,9 @@ public class Ship : Movable {
 	public void DeployFighters (int num, int f_shield, int f_hull, int f_speed, int missileDmg, int laserDmg, string target, string patrolTarget){
 		if (transform && transform.gameObject){
 			for (int i =0; i< num; i++){
-				float position = Random.Range(-1f, 1f);
-				Vector3 bulletPosition = new Vector3(transform.position.x + position, transform.position.y + position);
-				fighterInstance = Instantiate(fighter, bulletPosition, Quaternion.Euler(0,0,180))
+				float offset = Random.Range(-1f, 1f);
+				Vector3 fighterPosition = new Vector3(transform.position.x + offset, transform.position.y + offset);
+				fighterInstance = Instantiate(fighter, fighterPosition, Quaternion.Euler(0,0,180))
 					as Rigidbody2D;
 				Fighter figh = fighterInstance.GetComponent<Fighter>();
 					figh.shield = f_shield;

@@ -3,12 +3,12 @@ using UnityEngine;
 public class UpgradeButton : Buttonable {
 	
 	public override void performPurchase() {
-		// update the ap to subtract from the player's purchases based on pref settings
 		int limit = FindLimit(upgradeType);
-		int ap = PlayerPrefs.GetInt(upgradeType);
+		// the upgrade's current level, from the prefs
+		int level = PlayerPrefs.GetInt(upgradeType);
 		
-		if (ap < limit) {
-			PlayerPrefs.SetInt(upgradeType, ap + 1);
+		if (level < limit) {
+			PlayerPrefs.SetInt(upgradeType, level + 1);
 			UpgradeSoundHelper.Instance.Purchase();
 			
 			availableCredits = PlayerPrefs.GetInt("credits");
@@ -22,6 +22,6 @@ public class UpgradeButton : Buttonable {
 		}
 		
 		// update the text with the new limit
-		CheckMax(ap, limit);
+		CheckMax(level, limit);
 	}
 }
