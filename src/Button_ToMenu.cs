@@ -16,7 +16,7 @@ public class Button_ToMenu : MonoBehaviour {
 	void OnMouseDown() {
 		MainSoundEffectsHelper sfx = GameObject.Find("Sounds").GetComponent<MainSoundEffectsHelper>();
 		sfx.Invoke("beep", 0);
-		GameObject.Find("Text").GetComponent<Textarea>().currentLine = GameObject.Find("Text").GetComponent<Textarea>().currentLine-1;
+		GameObject.Find("Text").GetComponent<Textarea>().currentLine--;
 		guiTexture.color = new Color(guiTexture.color.r, guiTexture.color.g, guiTexture.color.b, 0.0f);
 		StartCoroutine("action");
 	}

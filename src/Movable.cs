@@ -32,7 +32,7 @@ public class Movable : MonoBehaviour {
 
 		if(gameObjects.Length > 0){
 
-			float distance = calculateDistance(gameObject,GameObject.FindGameObjectWithTag("Enemy"));
+			float distance = calculateDistance(gameObject,closestEnemy);
 
 			foreach(GameObject go in gameObjects){
 				if(calculateDistance(gameObject,go) <= distance){
